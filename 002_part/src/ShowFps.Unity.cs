@@ -19,7 +19,7 @@ public class ShowFps : UnityEngine.MonoBehaviour
         this.updateInterval = 1f;
     }
 
-    public override void Start()
+    public virtual void Start()
     {
         this.lastInterval = UnityEngine.Time.realtimeSinceStartup;
         this.frames = 0;
@@ -27,7 +27,7 @@ public class ShowFps : UnityEngine.MonoBehaviour
         UnityEngine.Screen.sleepTimeout = -1;
     }
 
-    public override void OnDisable()
+    public virtual void OnDisable()
     {
         if (((bool)(UnityEngine.Object)this.gui))
         {
@@ -37,7 +37,7 @@ public class ShowFps : UnityEngine.MonoBehaviour
         }
     }
 
-    public override void Update()
+    public virtual void Update()
     {
         this.frames++;
         float now = UnityEngine.Time.realtimeSinceStartup;
@@ -69,6 +69,6 @@ public class ShowFps : UnityEngine.MonoBehaviour
         }
     }
 
-    public override void Main()
+    public virtual void Main()
     { }
 }
