@@ -77,12 +77,9 @@ public class WeaponBase : MonoBehaviour
     public GameObject Owner;
     public int Damage = 20;
 
-    void OnTriggerEnter(Collider other) => Hit(other.gameObject);
-
-    void OnCollisionEnter(Collision collision) => Hit(collision.gameObject);
-
-    void Hit(GameObject other)
+    void OnCollisionEnter(Collision collision)
     {
+        GameObject other = collision.gameObject;
         if (other == Owner)
             return;
         DamageManager target = other.GetComponent<DamageManager>();

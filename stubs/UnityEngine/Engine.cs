@@ -22,7 +22,7 @@ namespace UnityEngine
         internal static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<KeyValuePair<Object, double>> doomed = new List<KeyValuePair<Object, double>>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         internal static bool loading;
         internal static double now, realNow;
         internal static string pendingScene;
@@ -197,7 +197,7 @@ namespace UnityEngine
 
         internal static MethodInfo Find(Type type, string name, int parameters)
         {
-            string key = type.FullName + "." + name + "/" + parameters;
+            var key = (type, name, parameters);
             if (!methods.TryGetValue(key, out MethodInfo found))
             {
                 for (Type t = type; found == null && t != null; t = t.BaseType)

@@ -1,0 +1,97 @@
+// The example host: does Unity's part for the GamePlay scene. It reads the player's commands from
+// standard input, one a line, runs the frames and prints the engine stand-in's report of the screen.
+using System;
+using System.Globalization;
+using System.Reflection;
+using CnControls;
+using UnityEngine;
+
+public static class Program
+{
+    public static void Main()
+    {
+        Engine.Register("GamePlay", GamePlayScene.Build);
+        Engine.Report = Console.WriteLine;
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0 || words[0].StartsWith("#"))
+                continue;
+            try
+            {
+                Run(words);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("error: " + line + ": " + e.Message);
+            }
+        }
+    }
+
+    static float Number(string text) => float.Parse(text, CultureInfo.InvariantCulture);
+
+    static void Run(string[] words)
+    {
+        switch (words[0])
+        {
+            case "level":
+                GamePlayScene.LoadLevel(int.Parse(words[1]));
+                break;
+            case "menu":
+                GameConstants.PlayLevel = GameConstants.TakeToSs = false;
+                Engine.Load("GamePlay");
+                break;
+            case "press":
+                Press(words[1], words.Length > 2 ? words[2] : null);
+                break;
+            case "axis":
+                CnInputManager.SetAxis(words[1], Number(words[2]));
+                break;
+            case "joystick":
+                var stick = (SimpleJoystick)UnityEngine.Object.FindObjectOfType(typeof(SimpleJoystick));
+                stick.horizontalJoyStick_Movement = Number(words[1]);
+                stick.verticalJoyStick_Movement = Number(words[2]);
+                break;
+            case "wait":
+                Engine.Run(Number(words[1]));
+                break;
+            case "show":
+                Show();
+                break;
+            default:
+                Console.WriteLine("unknown command: " + words[0]);
+                break;
+        }
+    }
+
+    /// <summary>A UI button's click: the public method on the scene's active component of that type.</summary>
+    static void Press(string button, string value)
+    {
+        string[] parts = button.Split('.');
+        Type type = parts.Length == 2 ? typeof(GameManager).Assembly.GetType(parts[0]) : null;
+        UnityEngine.Object target = type == null ? null : UnityEngine.Object.FindObjectOfType(type);
+        MethodInfo method = type?.GetMethod(parts[1], BindingFlags.Public | BindingFlags.Instance);
+        if (target == null || method == null)
+        {
+            Console.WriteLine("no such button on screen: " + button);
+            return;
+        }
+        Type parameter = method.GetParameters().Length == 1 ? method.GetParameters()[0].ParameterType : null;
+        method.Invoke(target, parameter == null ? null : new[] { Convert.ChangeType(value, parameter, CultureInfo.InvariantCulture) });
+    }
+
+    static void Show()
+    {
+        var ui = (GpUiManager)UnityEngine.Object.FindObjectOfType(typeof(GpUiManager));
+        var form = (TorvonoScriptsHandler)UnityEngine.Object.FindObjectOfType(typeof(TorvonoScriptsHandler));
+        if (ui == null)
+        {
+            Console.WriteLine("show: no gameplay on screen");
+            return;
+        }
+        Console.WriteLine("show: timer " + ui.timerFiller.fillAmount.ToString("F3") + ", stamina " + ui.staminaFiller.fillAmount.ToString("F3")
+            + ", health " + ui.healthBarFiller.fillAmount.ToString("F3") + ", kills " + ui.criminalCount.text
+            + ", coins " + PlayerPrefs.GetInt(MyPlayerPrefs.coins) + ", form " + form._CurrentTransformation);
+    }
+}
