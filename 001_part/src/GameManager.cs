@@ -102,6 +102,7 @@ public class GameManager : MonoBehaviour
             // The minimap follows whichever vehicle the level starts in.
             bl_MiniMaphandler.m_Target = RCC_bus;
             mainCam.SetActive(false);
+            StartCoroutine(CutsceneControls());
             robotControls.SetActive(false);
             robot.SetActive(false);
             RCC_Canvas.SetActive(true);
