@@ -31,7 +31,7 @@ public static class GamePlayScene
         "levelFailDialogue realLoading dummyLoading tutorialEndDialogue watchVideoToUnlock coinField coinField2 GlowImage " +
         "doubleHealthButton doubleTimeButton reasonsOfLevelFail submarineCanvas miniGun miniGun2 rocketLauncher " +
         "flyParticles _jumpintowaterDialog groundcarbutton TransformerRobo RobotButton BikeCanvas tips realCriminals " +
-        "realOfficers rocketCooldown cockpitCam jetEndCam").Split(' '));
+        "realOfficers rocketCooldown cockpitCam jetEndCam robocarConversionButtons RobotToCarButton _healthBar").Split(' '));
 
     static readonly int[] LevelTypes = { 2, 1, 2, 2, 2, 1, 2, 1, 1, 1, 1, 3, 1, 1, 1, 1, 1, 1 };
     static readonly Type[] LevelHandlers =
@@ -151,7 +151,7 @@ public static class GamePlayScene
         Get<ShowFps>("fps");
 
         // The hero, its weaponry and its camera.
-        Place("robot", 0, 0, 0, 1, "Player");
+        Place("robot", 0, 0, -3, 1, "Player");
         Get<HeroCtrl>("robot");
         Get<HeroCamera>("robot");
         HeroControllerExtension hero = Get<HeroControllerExtension>("robot");
@@ -217,7 +217,7 @@ public static class GamePlayScene
             go.GetComponent<MoverBullet>().Lifetime = 3;
         }
         Prefab("debris", 0.2f, typeof(Rigidbody));
-        GameObject explosion = Prefab("explosion", 0.1f, typeof(Explosion), typeof(ExplosionObject), typeof(DeadTime));
+        GameObject explosion = Prefab("explosion", 0.1f, typeof(ExplosionObject), typeof(Explosion), typeof(DeadTime));
         explosion.GetComponent<Explosion>().Radius = 10;
         explosion.GetComponent<ExplosionObject>().Prefab = named["debris"];
         explosion.GetComponent<ExplosionObject>().Num = 3;
@@ -284,7 +284,7 @@ public static class GamePlayScene
                 objectiveText = "Level " + (n + 1) + ": " + (LevelTypes[n] == 1 ? "stop the criminals" : "rescue the people"),
                 showWeaponary = !vehicle,
                 startPosition = Obj("startPosition").transform,
-                enemiesToKill = n == 9 ? 5 : 3,
+                enemiesToKill = n == 9 || n == 16 ? 5 : 3,
                 pickUpPosition = Obj("pickUpPosition").transform,
                 levelObjects = Obj("level" + n),
                 enemies = enemies,

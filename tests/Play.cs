@@ -22,6 +22,20 @@ static class Play
     /// <summary>Loads a level and runs its first frame, from a clean slate or with the given purchases.</summary>
     public static void Level(int level, params string[] bought)
     {
+        Reset(bought);
+        GamePlayScene.LoadLevel(level);
+        Wait(0.02f);
+    }
+
+    /// <summary>Loads the scene with the screen flags that the test has set.</summary>
+    public static void Load()
+    {
+        Engine.Load("GamePlay");
+        Wait(0.02f);
+    }
+
+    public static void Reset(params string[] bought)
+    {
         foreach (FieldInfo f in typeof(GameConstants).GetFields(BindingFlags.Public | BindingFlags.Static))
             if (!f.IsLiteral)
                 f.SetValue(null, Activator.CreateInstance(f.FieldType));
@@ -34,8 +48,6 @@ static class Play
         GamePlayManager.isBoost = false;
         SubmarineController.isInRange = false;
         Report.Clear();
-        GamePlayScene.LoadLevel(level);
-        Wait(0.02f);
     }
 
     /// <summary>Loads a level and dismisses its objective dialogue, as a player starts playing.</summary>
