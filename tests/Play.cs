@@ -19,12 +19,12 @@ static class Play
         Engine.Report = Report.Add;
     }
 
-    /// <summary>Loads a level and runs its first frame, from a clean slate or with the given purchases.</summary>
+    /// <summary>Loads a level and runs its first two frames, from a clean slate or with the given purchases.</summary>
     public static void Level(int level, params string[] bought)
     {
         Reset(bought);
         GamePlayScene.LoadLevel(level);
-        Wait(0.02f);
+        Wait(0.04f);
     }
 
     /// <summary>Loads the scene with the screen flags that the test has set.</summary>
