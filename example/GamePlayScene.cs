@@ -172,7 +172,7 @@ public static class GamePlayScene
 
         // The jet: nine children, the cockpit camera first and the end camera last.
         Place("jet", 0, 0, 0, 1.5f);
-        foreach (Type t in new[] { typeof(FlightSystem), typeof(Plane_Player), typeof(PlayerDead), typeof(BikeWeaponHandler), typeof(JetToRobotConversionTriger) })
+        foreach (Type t in new[] { typeof(FlightSystem), typeof(DamageManager), typeof(Plane_Player), typeof(PlayerDead), typeof(BikeWeaponHandler), typeof(JetToRobotConversionTriger) })
             Part(Obj("jet"), t);
         Child("jet", "cockpitCam");
         for (int i = 1; i < 8; i++)
