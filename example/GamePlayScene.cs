@@ -219,6 +219,7 @@ public static class GamePlayScene
         Prefab("debris", 0.2f, typeof(Rigidbody));
         GameObject explosion = Prefab("explosion", 0.1f, typeof(ExplosionObject), typeof(Explosion), typeof(DeadTime));
         explosion.GetComponent<Explosion>().Radius = 10;
+        explosion.GetComponent<Explosion>().Force = 500;
         explosion.GetComponent<ExplosionObject>().Prefab = named["debris"];
         explosion.GetComponent<ExplosionObject>().Num = 3;
         GameObject rocket = Prefab("rocket", 0.5f, typeof(HomingMissile_Launcher), typeof(AudioSource), typeof(MeshRenderer));
@@ -270,8 +271,8 @@ public static class GamePlayScene
         Get<RotateBehaviour>("radar").RotationAmount = new Vector3(0, 90, 0);
         Get<MeshRenderer>("water").sharedMaterials = new[] { new Material() };
         Get<ScrollBehaviour>("water");
-        Get<LookAtBehaviour>("turret");
-        Get<LookAtCameraBehaviour>("nameTag");
+        Get<LookAtBehaviour>("turret").transform.position = new Vector3(10, 0, 0);
+        Get<LookAtCameraBehaviour>("nameTag").transform.position = new Vector3(0, 5, 10);
 
         // The levels.
         var levels = new LevelModel[LevelTypes.Length];
