@@ -42,7 +42,7 @@ namespace UnityEngine
         {
             pendingScene = null;
             foreach (GameObject go in objects.ToArray())
-                foreach (MonoBehaviour behaviour in go.components.OfType<MonoBehaviour>().ToArray())
+                foreach (MonoBehaviour behaviour in go.Behaviours())
                     Sleep(behaviour);
             foreach (GameObject go in objects)
                 foreach (Object o in go.components.Append<Object>(go))
@@ -62,7 +62,7 @@ namespace UnityEngine
                 loading = false;
             }
             foreach (GameObject go in objects.ToArray())
-                foreach (MonoBehaviour behaviour in go.components.OfType<MonoBehaviour>().ToArray())
+                foreach (MonoBehaviour behaviour in go.Behaviours())
                     if (go.activeInHierarchy)
                         Wake(behaviour);
         }
@@ -154,7 +154,7 @@ namespace UnityEngine
         {
             if (loading || !go.inScene)
                 return;
-            foreach (MonoBehaviour behaviour in go.components.OfType<MonoBehaviour>().ToArray())
+            foreach (MonoBehaviour behaviour in go.Behaviours())
             {
                 if (go.activeInHierarchy != on)
                     return;
@@ -278,7 +278,6 @@ namespace UnityEngine
                 component.gameObject.components.Remove(component);
             }
             obj.destroyed = true;
-            StopCoroutines(c => c.owner.destroyed);
         }
 
         static IEnumerable<Transform> Descendants(Transform t)

@@ -167,9 +167,12 @@ namespace UnityEngine
             return component;
         }
 
+        /// <summary>A snapshot of this object's scripts, safe to walk while they add or remove components.</summary>
+        internal MonoBehaviour[] Behaviours() => components.OfType<MonoBehaviour>().ToArray();
+
         public void SendMessage(string methodName, object value = null)
         {
-            foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToArray())
+            foreach (MonoBehaviour behaviour in Behaviours())
                 Engine.Call(behaviour, methodName, value == null ? new object[0] : new[] { value });
         }
 

@@ -128,7 +128,7 @@ namespace UnityEngine
 
         static void Send(Collider to, string message, object other)
         {
-            foreach (MonoBehaviour behaviour in to.gameObject.components.OfType<MonoBehaviour>().ToArray())
+            foreach (MonoBehaviour behaviour in to.gameObject.Behaviours())
                 if (!behaviour.destroyed && to.gameObject.activeInHierarchy)
                     Engine.Call(behaviour, message, other);
         }
