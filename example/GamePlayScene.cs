@@ -216,8 +216,10 @@ public static class GamePlayScene
             GameObject go = Prefab(shot, 0.3f, typeof(MoverBullet), typeof(Rigidbody));
             go.GetComponent<MoverBullet>().Lifetime = 3;
         }
-        Prefab("debris", 0.2f, typeof(Rigidbody));
+        // Explosions and their debris set off no collisions: their colliders are triggers.
+        Prefab("debris", 0.2f, typeof(Rigidbody)).GetComponent<Collider>().isTrigger = true;
         GameObject explosion = Prefab("explosion", 0.1f, typeof(ExplosionObject), typeof(Explosion), typeof(DeadTime));
+        explosion.GetComponent<Collider>().isTrigger = true;
         explosion.GetComponent<Explosion>().Radius = 10;
         explosion.GetComponent<Explosion>().Force = 500;
         explosion.GetComponent<ExplosionObject>().Prefab = named["debris"];

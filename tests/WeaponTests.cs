@@ -55,6 +55,10 @@ public class WeaponTests
         Wait(9);
         Assert.True(button.interactable);
         Assert.False(Find<SoundManager>().playRocketSoundOnce);
+        Find<GpUiManager>().rocketFireButtonPressed();
+        float timer = Find<GpUiManager>().timerFiller.fillAmount;
+        Wait(1);
+        Assert.True(Find<GpUiManager>().timerFiller.fillAmount < timer);
     }
 
     [Fact]

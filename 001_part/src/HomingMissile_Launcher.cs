@@ -37,12 +37,11 @@ public class HomingMissile_Launcher : MonoBehaviour
 
     void LateUpdate()
     {
-        if (Physics.Linecast(rocketLauncher.transform.position, target.transform.position, out hit))
+        if (target != null && Physics.Linecast(rocketLauncher.transform.position, target.transform.position, out hit))
         {
             Debug.Log("blocked");
         }
 
-        // The null check comes after the Linecast above, which already reads target.transform.
         if (followTarget && target != null)
         {
             transform.LookAt(target.transform);
