@@ -53,6 +53,9 @@ public static class Program
                 stick.horizontalJoyStick_Movement = Number(words[1]);
                 stick.verticalJoyStick_Movement = Number(words[2]);
                 break;
+            case "water":
+                ((GamePlayManager)UnityEngine.Object.FindObjectOfType(typeof(GamePlayManager))).isSharkUnderWater = words[1] == "on";
+                break;
             case "wait":
                 Engine.Run(Number(words[1]));
                 break;
