@@ -31,7 +31,7 @@ public static class GamePlayScene
         "levelFailDialogue realLoading dummyLoading tutorialEndDialogue watchVideoToUnlock coinField coinField2 GlowImage " +
         "doubleHealthButton doubleTimeButton reasonsOfLevelFail submarineCanvas miniGun miniGun2 rocketLauncher " +
         "flyParticles _jumpintowaterDialog groundcarbutton TransformerRobo RobotButton BikeCanvas tips realCriminals " +
-        "realOfficers rocketCooldown cockpitCam jetEndCam robocarConversionButtons RobotToCarButton _healthBar").Split(' '));
+        "realOfficers rocketCooldown cockpitCam jetEndCam robocarConversionButtons RobotToCarButton _healthBar vehicle").Split(' '));
 
     static readonly int[] LevelTypes = { 2, 1, 2, 2, 2, 1, 2, 1, 1, 1, 1, 3, 1, 1, 1, 1, 1, 1 };
     static readonly Type[] LevelHandlers =
@@ -147,7 +147,7 @@ public static class GamePlayScene
         Get<LevelEndHandler>("levelFailDialogue");
         Get<PauseHandler>("pauseDialogue");
         Get<TorvonoSharkButtonLockHandler>("sharkButtonLock");
-        Get<GameManagerBike>("gameManagerBike").vehicle = new[] { Obj("groundBike") };
+        Get<GameManagerBike>("gameManagerBike");
         Get<ShowFps>("fps");
 
         // The hero, its weaponry and its camera.
@@ -160,9 +160,11 @@ public static class GamePlayScene
         Child("robot", "miniGun");
         Child("robot", "miniGun2");
         Child("robot", "rocketLauncher").tag = "Launcher";
+        Child("robot", "TransformerRobo");
         Child("rocketLauncher", "rocketSpawn_Point", 0, 0, 3);
         Get<MiniGun_FireScript_Handler>("miniGun");
         Get<MiniGun_FireScript_Handler>("miniGun2");
+        Child("groundcarParent", "groundBike");
         Child("groundBike", "torvonoMiniGunFireHandler");
         Child("groundBike", "torvonoMiniGunFireHandler2");
         Child("playerCam", "camRig");
@@ -208,7 +210,7 @@ public static class GamePlayScene
         Child("rocketLauncherButton", "rocketCooldown");
         Get<Image>("rocketCooldown");
         foreach (string button in "robotButton bikeButton jetButton submarineButton flyingcarActiveButton RobotToCarButton RobotToBusButton".Split(' '))
-            Get<Button>(button);
+            Get<Button>(Child("_transformButtonsParent", button));
 
         // Prefabs: shots of the jet and the submarine, the homing rocket and its explosion.
         foreach (string shot in new[] { "bullet", "jetRocket" })

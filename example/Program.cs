@@ -1,10 +1,12 @@
 // The example host: does Unity's part for the GamePlay scene. It reads the player's commands from
 // standard input, one a line, runs the frames and prints the engine stand-in's report of the screen.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Reflection;
 using CnControls;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Program
 {
@@ -68,7 +70,21 @@ public static class Program
         }
     }
 
-    /// <summary>A UI button's click: the public method on the scene's active component of that type.</summary>
+    /// <summary>The buttons whose interactable the code sets, by the method that their click calls.</summary>
+    static readonly Dictionary<string, string> Buttons = new Dictionary<string, string>
+    {
+        ["GpUiManager.rocketFireButtonPressed"] = "rocketLauncherButton",
+        ["GpUiManager.SwitchRobotModePressed"] = "robotButton",
+        ["GpUiManager.SwitchTorvonoRobotModePressed"] = "robotButton",
+        ["GpUiManager.SwitchJetModePressed"] = "bikeButton",
+        ["GpUiManager.SwitchTorvonoJetModePressed"] = "jetButton",
+        ["GpUiManager.FlyingCarPressed"] = "flyingcarActiveButton",
+        ["TorvonoSharkButtonLockHandler.SwitchSharkTransformationPressed"] = "submarineButton",
+        ["GamePlayManager.ConverT_Robo_Car"] = "RobotToCarButton",
+        ["GamePlayManager.ConverT_Robo_Bus"] = "RobotToBusButton"
+    };
+
+    /// <summary>A UI button's click: the public method on the scene's active component of that type, unless its button is locked or hidden.</summary>
     static void Press(string button, string value)
     {
         string[] parts = button.Split('.');
@@ -78,6 +94,11 @@ public static class Program
         if (target == null || method == null)
         {
             Console.WriteLine("no such button on screen: " + button);
+            return;
+        }
+        if (Buttons.TryGetValue(button, out string name) && !(GamePlayScene.Obj(name).activeInHierarchy && GamePlayScene.Get<Button>(name).interactable))
+        {
+            Console.WriteLine("button locked: " + button);
             return;
         }
         Type parameter = method.GetParameters().Length == 1 ? method.GetParameters()[0].ParameterType : null;

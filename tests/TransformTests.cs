@@ -79,6 +79,7 @@ public class TransformTests
         Level(3);
         var gpm = Find<GamePlayManager>();
         gpm.ConverT_Bus_robo();
+        Assert.Equal(Form.robot, CurrentForm);
         Wait(1.6f);
         Assert.True(Shown("robot"));
         Assert.True(Shown("_healthBar"));
@@ -95,6 +96,7 @@ public class TransformTests
         Level(0);
         gpm = Find<GamePlayManager>();
         gpm.ConverT_Car_robo();
+        Assert.Equal(Form.robot, CurrentForm);
         Wait(1.6f);
         Assert.True(Shown("robot"));
         Assert.False(Shown("carCam"));
@@ -189,14 +191,14 @@ public class TransformTests
         Assert.True(Get<Animation>("TransformerRobo").IsPlaying("RobotToBike"));
         Wait(2.1f);
         Assert.False(Shown("TransformerRobo"));
-        Assert.True(Shown("groundBike"));
+        Assert.True(Shown("vehicle0"));
         Assert.True(Shown("BikeCanvas"));
-        Assert.Same(Obj("groundBike").transform, Get<BikeCamera>("bikeCamera").target);
+        Assert.Same(Obj("vehicle0").transform, Get<BikeCamera>("bikeCamera").target);
         Wait(1);
         Assert.True(Shown("RobotButton"));
-        Obj("groundBike").transform.position = new Vector3(7, 0, 7);
+        Obj("vehicle0").transform.position = new Vector3(7, 0, 7);
         swap.BikeToRobotFun();
-        Assert.False(Shown("groundBike"));
+        Assert.False(Shown("vehicle0"));
         Assert.True(Get<Animation>("TransformerRobo").IsPlaying("BikeToRobot"));
         Wait(2.1f);
         Assert.True(Shown("robotModel"));

@@ -1273,6 +1273,7 @@ void Start () {
 	
 	
 	public void ConverT_Bus_robo(){
+		_TorvonoScriptsHandler._CurrentTransformation = TorvonoScriptsHandler.CurrentTransformation.robot;
 		busTorobot.transform.localPosition = ByPlayer.transform.localPosition;
 		busTorobot.transform.localRotation = ByPlayer.transform.localRotation;
 		gpUiManager.rccCanvas.SetActive (false);
@@ -1359,6 +1360,7 @@ void Start () {
 	}
 	
 	public void ConverT_Car_robo(){
+		_TorvonoScriptsHandler._CurrentTransformation = TorvonoScriptsHandler.CurrentTransformation.robot;
 		CartoRobo.transform.localPosition = CarPlayer.transform.localPosition;
 		CartoRobo.transform.localRotation = CarPlayer.transform.localRotation;
 		gpUiManager.rccCanvas.SetActive (false);
