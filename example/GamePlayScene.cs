@@ -184,7 +184,7 @@ public static class GamePlayScene
         Get<FlightView>("flightView").AddCamera(Obj("jetcam"));
         Get<PostProcessingBehaviour>("jetcam").profile = new PostProcessingProfile();
         foreach (string cam in "playerCam jetcam bikeCamera busCam carCam _submarineCam jetEndCam".Split(' '))
-            Get<Camera>(cam);
+            Get<Camera>(cam).tag = "MainCamera";
 
         // The submarine.
         SubmarineController sub = Get<SubmarineController>("_submarine");

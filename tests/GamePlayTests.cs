@@ -50,7 +50,7 @@ public class GamePlayTests
     [Fact]
     public void Kills_CountToTheTotalThenSlowMotionTheJetEndCameraAndTheCompleteDialogue()
     {
-        Start(5);
+        Start(12);
         Kill("enemy0");
         Kill("enemy1");
         Assert.Equal("2/3", KillText.text);
@@ -64,6 +64,12 @@ public class GamePlayTests
         Wait(2.4f);
         Assert.True(Shown("levelCompleteDialogue"));
         Assert.Equal(1f, Time.timeScale);
+
+        Start(5);
+        foreach (string enemy in new[] { "enemy0", "enemy1", "enemy2" })
+            Kill(enemy);
+        Assert.Equal(0.3f, Time.timeScale);
+        Assert.False(Obj("jetEndCam").activeSelf);
     }
 
     [Fact]

@@ -712,13 +712,14 @@ void Start () {
 				}
 				else
 				{
-					// Slow motion starts here and is only reset to 1 by JetEndCamActive, so the
-					// level-complete dialogue invoked below also runs on scaled time (2.5 s at 0.3
-					// speed takes longer in real time).
+					// Slow motion starts here and is reset to 1 by JetEndCamActive or, in the levels
+					// without the jet end camera, by the level-end buttons, so the level-complete
+					// dialogue invoked below also runs on scaled time (2.5 s at 0.3 speed takes
+					// longer in real time).
 					Time.timeScale=0.3f;
 					
 					//Here camera of jet start 	
-					if(GameConstants.currentLevel!=0 || GameConstants.currentLevel!=3 || GameConstants.currentLevel!=5 || GameConstants.currentLevel!=8)
+					if(GameConstants.currentLevel!=0 && GameConstants.currentLevel!=3 && GameConstants.currentLevel!=5 && GameConstants.currentLevel!=8)
 					{
 						StartCoroutine(JetEndCamActive());
 					}

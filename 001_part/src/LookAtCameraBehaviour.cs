@@ -7,11 +7,11 @@ public class LookAtCameraBehaviour : MonoBehaviour {
 	}
 	
 	void Update() {
-		// Camera.current can be null outside rendering, so that frame is skipped.
-		if (Camera.current == null) {
+		// Camera.main is null while no enabled camera is tagged MainCamera, so that frame is skipped.
+		if (Camera.main == null) {
 			return;
 		}
 		// Keeping its own y turns the object only around the vertical axis.
-		transform.LookAt(new Vector3(Camera.current.transform.position.x, transform.position.y, Camera.current.transform.position.z));
+		transform.LookAt(new Vector3(Camera.main.transform.position.x, transform.position.y, Camera.main.transform.position.z));
 	}
 }

@@ -115,7 +115,8 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public static Camera current => Engine.Components().OfType<Camera>().FirstOrDefault(c => c.enabled && c.gameObject.activeInHierarchy);
+        /// <summary>The first enabled camera tagged MainCamera.</summary>
+        public static Camera main => Engine.Components().OfType<Camera>().FirstOrDefault(c => c.enabled && c.gameObject.activeInHierarchy && c.CompareTag("MainCamera"));
     }
 
     public class GUIText : Behaviour
