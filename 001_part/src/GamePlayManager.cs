@@ -365,8 +365,8 @@ void Start () {
 	}
 	
 	/// <summary>
-	/// Sparks play for 3 s, then the robot-off sound is started and stopped at once, and the fail
-	/// dialogue opens 1 s later, about 4 s after death.
+	/// Sparks play for 3 s, then the robot-off sound plays for 1 s, and the fail dialogue opens
+	/// when it stops, about 4 s after death.
 	/// </summary>
 	IEnumerator ManageDeathScene()
 	{
@@ -375,8 +375,8 @@ void Start () {
 		SoundManager.instance.PlaySparkSound (false);
 		SoundManager.instance.PlayRobotOffSound (true);
 		flareParticles.SetActive (false);
-		SoundManager.instance.PlayRobotOffSound (false);
 		yield return new WaitForSeconds(1f);
+		SoundManager.instance.PlayRobotOffSound (false);
 		gpUiManager.ShowLevelFailDialogue ();
 	}
 	
@@ -399,7 +399,7 @@ void Start () {
 			GameConstants.isShowingWarning = true;
 			SoundManager.instance.PlayWarningBeepSound (true);
 			StartCoroutine (DisplayWarning ());
-			StartCoroutine (OffBeepSound ());
+			StartCoroutine ("OffBeepSound");
 		}
 	}
 	
@@ -408,6 +408,7 @@ void Start () {
 		GameConstants.isShowingWarning = false;
 		SoundManager.instance.PlayWarningBeepSound (false);
 		StopCoroutine (DisplayWarning ());
+		StopCoroutine ("OffBeepSound");
 		// The textures are reapplied after a warning so the body and bike show the selected
 		// robot's skin again.
 		SetTexture();
@@ -431,7 +432,7 @@ void Start () {
 	
 	/// <summary>
 	/// The beep stops by itself after 10 s even if the warning is never cancelled; the flag stays
-	/// set until CancelWarning.
+	/// set until CancelWarning, which also stops this timer.
 	/// </summary>
 	IEnumerator OffBeepSound()
 	{

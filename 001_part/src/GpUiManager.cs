@@ -211,17 +211,15 @@ public class GpUiManager : MonoBehaviour
     public void setRocketLauncherButton(bool check)
     {
 
-        if (rocketLauncherButton.interactable.Equals(!check))
+        if (rocketLauncherButton.interactable && !check)
         {
-            StartCoroutine(fillNow());
+            StartCoroutine("fillNow");
             rocketLauncherButton.gameObject.transform.GetChild(0).gameObject.SetActive(true);
             rocketLauncherButton.gameObject.transform.GetChild(0).GetComponent<Image>().fillAmount = 0f;
         }
         else
         {
             rocketLauncherButton.gameObject.transform.GetChild(0).gameObject.SetActive(false);
-            // The string overload stops only coroutines started by name, and fillNow is started
-            // with an IEnumerator, so this call does not stop it.
             StopCoroutine("fillNow");
         }
 
@@ -614,7 +612,7 @@ public class GpUiManager : MonoBehaviour
         {
             StopCoroutine("startFilling");
         }
-        StartCoroutine(startFilling(0.1f));
+        StartCoroutine("startFilling", 0.1f);
     }
 
     /// <summary>
@@ -638,7 +636,7 @@ public class GpUiManager : MonoBehaviour
             else
             {
                 rocketLauncherButton.gameObject.transform.GetChild(0).GetComponent<Image>().fillAmount += val;
-                StartCoroutine(startFilling(0.1f));
+                StartCoroutine("startFilling", 0.1f);
             }
         }
         else

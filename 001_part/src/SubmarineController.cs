@@ -279,8 +279,11 @@ public class SubmarineController : MonoBehaviour
         {
             isInRange = false;
 
-            _rocketButton.GetComponent<Animation>().enabled = false;
-            _rocketButton.GetComponent<Animation>().Play();
+            if (_rocketButton)
+            {
+                _rocketButton.GetComponent<Animation>().enabled = false;
+                _rocketButton.GetComponent<Animation>().Play();
+            }
             
         }
 

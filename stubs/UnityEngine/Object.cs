@@ -273,6 +273,12 @@ namespace UnityEngine
             return Engine.StartCoroutine(this, (IEnumerator)method.Invoke(this, null), methodName);
         }
 
+        public Coroutine StartCoroutine(string methodName, object value)
+        {
+            var method = Engine.Find(GetType(), methodName, 1);
+            return Engine.StartCoroutine(this, (IEnumerator)method.Invoke(this, new[] { value }), methodName);
+        }
+
         public void StopCoroutine(Coroutine routine)
         {
             Engine.StopCoroutines(c => c == routine);
