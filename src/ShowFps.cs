@@ -29,11 +29,11 @@ public class ShowFps : UnityEngine.MonoBehaviour
 
     public virtual void OnDisable()
     {
-        if (((bool)(UnityEngine.Object)this.gui))
+        if (this.gui)
         {
             // HideAndDontSave objects survive scene changes, so the overlay is destroyed
             // explicitly here.
-            UnityEngine.Object.DestroyImmediate((UnityEngine.Object)((UnityEngine.Component)this.gui).gameObject);
+            UnityEngine.Object.DestroyImmediate(this.gui.gameObject);
         }
     }
 
@@ -43,16 +43,15 @@ public class ShowFps : UnityEngine.MonoBehaviour
         float now = UnityEngine.Time.realtimeSinceStartup;
         // Refreshes only once more than updateInterval seconds of real time have passed, so
         // readings ignore Time.timeScale.
-        if (!(now <= this.lastInterval + this.updateInterval))
+        if (now > this.lastInterval + this.updateInterval)
         {
-            UnityEngine.GameObject go;
-            if (!(((bool)(UnityEngine.Object)this.gui)))
+            if (!this.gui)
             {
-                go = new UnityEngine.GameObject("FPS Display", new System.Type[] { typeof(UnityEngine.GUIText) });
-                ((UnityEngine.Object)go).hideFlags = UnityEngine.HideFlags.HideAndDontSave;
-                go.transform.position = new UnityEngine.Vector3((float)0, (float)0, (float)0);
+                UnityEngine.GameObject go = new UnityEngine.GameObject("FPS Display", new System.Type[] { typeof(UnityEngine.GUIText) });
+                go.hideFlags = UnityEngine.HideFlags.HideAndDontSave;
+                go.transform.position = new UnityEngine.Vector3(0, 0, 0);
                 this.gui = go.GetComponent<UnityEngine.GUIText>();
-                this.gui.pixelOffset = new UnityEngine.Vector2(UnityEngine.Screen.width - UnityEngine.Screen.width * 0.5f, (float)50);
+                this.gui.pixelOffset = new UnityEngine.Vector2(UnityEngine.Screen.width - UnityEngine.Screen.width * 0.5f, 50);
             }
             // For example, 30 frames over 1.02 s gives 29.41 FPS.
             float fps = (float)(this.frames / (now - this.lastInterval));
