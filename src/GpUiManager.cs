@@ -407,9 +407,7 @@ public class GpUiManager : MonoBehaviour
             //analytics______________________________
             string currentLevel = (levelNumber + 1).ToString();
             ConsoliGSSUtills.logScreen(ConsoliAds.Instance.productName + " => Level " + currentLevel + " Completed.");
-            // Reads the raw key "coins", not MyPlayerPrefs.coins. The two only match if that
-            // constant holds the same string.
-            GameAnalytics.NewProgressionEvent(GAProgressionStatus.Complete, "level", "" + currentLevel, PlayerPrefs.GetInt("coins"));
+            GameAnalytics.NewProgressionEvent(GAProgressionStatus.Complete, "level", "" + currentLevel, PlayerPrefs.GetInt(MyPlayerPrefs.coins));
 
 
 
@@ -519,13 +517,13 @@ public class GpUiManager : MonoBehaviour
             {
                 string currentLevel = (levelNumber + 1).ToString();
                 ConsoliGSSUtills.logScreen(ConsoliAds.Instance.productName + " => Level " + currentLevel + " Failed.");
-                GameAnalytics.NewProgressionEvent(GAProgressionStatus.Fail, "level", "" + currentLevel, PlayerPrefs.GetInt("coins"));
+                GameAnalytics.NewProgressionEvent(GAProgressionStatus.Fail, "level", "" + currentLevel, PlayerPrefs.GetInt(MyPlayerPrefs.coins));
             }
             else
             {
                 string currentLevel = (levelNumber + 1).ToString();
                 ConsoliGSSUtills.logScreen(ConsoliAds.Instance.productName + " Robots War Level Failed. ");
-                GameAnalytics.NewProgressionEvent(GAProgressionStatus.Fail, "level", "" + currentLevel, PlayerPrefs.GetInt("coins"));
+                GameAnalytics.NewProgressionEvent(GAProgressionStatus.Fail, "level", "" + currentLevel, PlayerPrefs.GetInt(MyPlayerPrefs.coins));
             }
 
             // Counts failures across levels in GameConstants.
