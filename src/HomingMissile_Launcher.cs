@@ -13,7 +13,7 @@ public class HomingMissile_Launcher : MonoBehaviour
     public GameObject noTarget;
     public GameObject target;
     public GameObject[] enemiesInScene;
-    GameObject temp;
+    GameObject nearestEnemy;
     public float velocity;
     bool followTarget = true;
     public bool enemyFound;
@@ -81,12 +81,12 @@ public class HomingMissile_Launcher : MonoBehaviour
             float curDistance = diff.sqrMagnitude;
             if (curDistance < distance)
             {
-                temp = enemiesInScene[i];
+                nearestEnemy = enemiesInScene[i];
                 distance = curDistance;
             }
         }
-        // temp persists between calls, so with no valid enemy it returns the previous pick.
-        return temp;
+        // nearestEnemy persists between calls, so with no valid enemy it returns the previous pick.
+        return nearestEnemy;
     }
 
     void OnCollisionEnter(Collision col)
@@ -114,7 +114,7 @@ public class HomingMissile_Launcher : MonoBehaviour
 
     void CreateExplosion()
     {
-        GameObject explode = Instantiate(explosion, transform.position, transform.rotation) as GameObject;
+        GameObject explode = Instantiate(explosion, transform.position, transform.rotation);
         GetComponent<AudioSource>().Play();
         // Hides the mesh and child 0 but keeps the object alive for 5 s so the explosion sound can
         // finish.

@@ -321,8 +321,7 @@ public class SubmarineController : MonoBehaviour
                 healthLeft = 0;
             }
 
-            float getAmount = normalizeHealth();
-            GamePlayManager.instance.ConsumeSubmarineHealth(getAmount);
+            GamePlayManager.instance.ConsumeSubmarineHealth(normalizeHealth());
         }
     }
 

@@ -33,11 +33,11 @@ public class TorvonoScriptsHandler : MonoBehaviour {
     /// </summary>
     public void EnableTransformationButton(string tag, bool status)
 	{
-		foreach (Transform a in _transformationButtons)
+		foreach (Transform button in _transformationButtons)
 		{
-			if (a.CompareTag(tag))
+			if (button.CompareTag(tag))
 			{
-				a.gameObject.SetActive(status);
+				button.gameObject.SetActive(status);
 			}
 		}
 	}
@@ -75,11 +75,11 @@ public class TorvonoScriptsHandler : MonoBehaviour {
 
 	public void EnableFlyingTransformationButton(string tag, bool status)
 	{
-		foreach(Transform a in _transformationFlyingButtons)
+		foreach(Transform button in _transformationFlyingButtons)
 		{
-			if (a.CompareTag(tag))
+			if (button.CompareTag(tag))
 			{
-				a.gameObject.SetActive(status);
+				button.gameObject.SetActive(status);
 			}
 		}
 	}
