@@ -582,12 +582,12 @@ void Start () {
 	}
 	
 	/// <summary>
-	/// The value is passed straight to the health bar as the normalized health left, not subtracted
-	/// as damage.
+	/// Takes the submarine's normalized health left, not damage, and passes it straight to the
+	/// health bar.
 	/// </summary>
-	public void ConsumeSubmarineHealth(float damage)
+	public void ConsumeSubmarineHealth(float healthLeft)
 	{
-		NormalizedHealthLeft(damage);
+		NormalizedHealthLeft(healthLeft);
 	}
 	
 	//function call to update healthBar in UI
